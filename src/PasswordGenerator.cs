@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+
+internal class PasswordGenerator
+{
+    // Define character sets
+    private const string LowercaseChars = "abcdefghijklmnopqrstuvwxyz";
+    private const string UppercaseChars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+    private const string NumberChars = "0123456789";
+    private const string SymbolChars = "!@#$%^&*()_-+=<>?";
+
+    private static readonly RandomNumberGenerator rng = RandomNumberGenerator.Create();
+
+    public static string GeneratePassword(int length, bool includeNumbers, bool includeLowercase, bool includeUppercase, bool includeSymbols, bool beginWithLetter, bool noSimilarChars, bool noDupeChars, bool noSequentialChars)
+    {
+        string AvailableChars = "";
+        string Result = "";
+
+        if (includeLowercase) AvailableChars += LowercaseChars;
+        if (includeUppercase) AvailableChars += UppercaseChars;
+        if (includeNumbers) AvailableChars += NumberChars;
+        if (includeSymbols) AvailableChars += SymbolChars;
+
+        // The error text is returned as the result, not thrown.
+        if (AvailableChars.Length == 0)
+            return "Invalid configuration: No character set selected.";
+
+        if (beginWithLetter)
+        {
+            // Letters are added to the pool as well, so later characters may be letters even when
+            // letter groups were not selected.
+            AvailableChars = LowercaseChars + UppercaseChars + AvailableChars;
+            Result += GetRandomCharacter(LowercaseChars + UppercaseChars).ToString();
+        }
+
+        if (noDupeChars)
+        {
+            AvailableChars = RemoveDuplicates(AvailableChars);
+        }
+
+        if (noSimilarChars)
+        {
+            AvailableChars = RemoveSimilarChars(AvailableChars);
+        }
+
+        if (noSequentialChars)
+        {
+            AvailableChars = RemoveSequentialChars(AvailableChars);
+        }
+
+        // The filters can empty a pool that was non-empty before them, so the check runs again
+        // after them.
+        if (AvailableChars.Length == 0)
+            return "Invalid configuration: No character set selected.";
+
+        // Each pick draws from the filtered pool, so characters removed above never appear after
+        // the optional first letter.
+        for (int i = 0; i < length; i++)
+        {
+            Result += GetRandomCharacter(AvailableChars).ToString();
+        }
+
+        return Result;
+    }
+
+    private static string RemoveDuplicates(string input)
+    {
+        // Keeps the first occurrence of each character, in order.
+        return new string(input.Distinct().ToArray());
+    }
+
+    private static string RemoveSimilarChars(string input)
+    {
+        return input.Replace("l", "")
+                    .Replace("I", "")
+                    .Replace("1", "")
+                    .Replace("o", "")
+                    .Replace("O", "")
+                    .Replace("0", "");
+    }
+
+    private static string RemoveSequentialChars(string input)
+    {
+        string result = input;
+
+        // Replace sequences of characters with empty strings
+        for (char c = 'a'; c <= 'z'; c++)
+        {
+            for (int i = 0; i < 8; i++)
+            {
+                // Builds runs starting at c of one to eight characters, e.g. c='a', i=2 gives
+                // "abc"; the one-character run removes every lowercase letter.
+                string seq = new string(Enumerable.Range(c, i + 1).Select(x => (char)x).ToArray());
+                result = result.Replace(seq, "");
+            }
+        }
+
+        return result;
+    }
+
+    private static char GetRandomCharacter(string input)
+    {
+        byte[] bytes = new byte[1];
+        rng.GetBytes(bytes);
+        // One byte gives 0 to 255, so with 62 characters 255 % 62 leaves indexes 0 to 7 one extra
+        // chance.
+        int index = bytes[0] % input.Length;
+        return input[index];
+    }
+}
