@@ -44,21 +44,21 @@ internal class PasswordGenerator
             AvailableChars = RemoveSimilarChars(AvailableChars);
         }
 
-        if (noSequentialChars)
-        {
-            AvailableChars = RemoveSequentialChars(AvailableChars);
-        }
-
         // The filters can empty a pool that was non-empty before them, so the check runs again
         // after them.
         if (AvailableChars.Length == 0)
             return "Invalid configuration: No character set selected.";
 
         // Each pick draws from the filtered pool, so characters removed above never appear after
-        // the optional first letter.
-        for (int i = 0; i < length; i++)
+        // the optional first letter; with noSequentialChars, a pick that would make a run with the
+        // password so far is drawn again.
+        while (Result.Length < length)
         {
-            Result += GetRandomCharacter(AvailableChars).ToString();
+            string next = Result + GetRandomCharacter(AvailableChars).ToString();
+            if (!noSequentialChars || RemoveSequentialChars(next) == next)
+            {
+                Result = next;
+            }
         }
 
         return Result;
@@ -87,10 +87,10 @@ internal class PasswordGenerator
         // Replace sequences of characters with empty strings
         for (char c = 'a'; c <= 'z'; c++)
         {
-            for (int i = 0; i < 8; i++)
+            for (int i = 1; i < 8; i++)
             {
-                // Builds runs starting at c of one to eight characters, e.g. c='a', i=2 gives
-                // "abc"; the one-character run removes every lowercase letter.
+                // Builds runs starting at c of two to eight characters, e.g. c='a', i=2 gives
+                // "abc".
                 string seq = new string(Enumerable.Range(c, i + 1).Select(x => (char)x).ToArray());
                 result = result.Replace(seq, "");
             }
@@ -102,9 +102,13 @@ internal class PasswordGenerator
     private static char GetRandomCharacter(string input)
     {
         byte[] bytes = new byte[1];
-        rng.GetBytes(bytes);
-        // One byte gives 0 to 255, so with 62 characters 255 % 62 leaves indexes 0 to 7 one extra
-        // chance.
+        // A byte at or above the last whole multiple of the pool's length is drawn again, so that
+        // every index has the same chance.
+        do
+        {
+            rng.GetBytes(bytes);
+        }
+        while (bytes[0] >= 256 - 256 % input.Length);
         int index = bytes[0] % input.Length;
         return input[index];
     }
