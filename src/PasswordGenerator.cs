@@ -28,10 +28,7 @@ internal class PasswordGenerator
 
         if (beginWithLetter)
         {
-            // Letters are added to the pool as well, so later characters may be letters even when
-            // letter groups were not selected.
-            AvailableChars = LowercaseChars + UppercaseChars + AvailableChars;
-            Result += GetRandomCharacter(LowercaseChars + UppercaseChars).ToString();
+            Result += GetRandomCharacter(noSimilarChars ? RemoveSimilarChars(LowercaseChars + UppercaseChars) : LowercaseChars + UppercaseChars).ToString();
         }
 
         if (noDupeChars)
@@ -49,13 +46,18 @@ internal class PasswordGenerator
         if (AvailableChars.Length == 0)
             return "Invalid configuration: No character set selected.";
 
+        // With noDupeChars each character is used once, and one is kept spare with
+        // noSequentialChars, so that the last pick cannot be forced into a run.
+        if (noDupeChars && AvailableChars.Union(Result).Count() < length + (noSequentialChars ? 1 : 0))
+            return "Invalid configuration: Too few characters for the length.";
+
         // Each pick draws from the filtered pool, so characters removed above never appear after
-        // the optional first letter; with noSequentialChars, a pick that would make a run with the
-        // password so far is drawn again.
+        // the optional first letter.
+        // A pick that makes a run (noSequentialChars) or a repeat (noDupeChars) is drawn again.
         while (Result.Length < length)
         {
             string next = Result + GetRandomCharacter(AvailableChars).ToString();
-            if (!noSequentialChars || RemoveSequentialChars(next) == next)
+            if ((!noSequentialChars || RemoveSequentialChars(next) == next) && (!noDupeChars || Result.IndexOf(next[Result.Length]) < 0))
             {
                 Result = next;
             }

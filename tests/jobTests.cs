@@ -40,9 +40,9 @@ public class jobTests
         {
             Assert.NotEqual(password[i - 1] + 1, password[i]);
         }
-        password = generate(form, 12, form.numbersCheckBox, form.beginWithLetterCheckBox);
-        Assert.Equal(12, password.Length);
-        Assert.True(char.IsLetter(password[0]), password);
+        password = generate(form, 11, form.numbersCheckBox, form.beginWithLetterCheckBox, form.noDupeCheckBox);
+        Assert.Equal(11, password.Length);
+        Assert.True(char.IsLetter(password[0]) && password.Skip(1).All(char.IsDigit) && password.Distinct().Count() == 11, password);
         Assert.Equal("Invalid configuration: No character set selected.", generate(form, 12));
     }
 
@@ -51,6 +51,7 @@ public class jobTests
     {
         mainForm main = showMainForm();
         crashForm crash = null;
+        bool hidden = false;
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
@@ -58,12 +59,13 @@ public class jobTests
             if (crash != null)
             {
                 timer.Stop();
+                hidden = !main.Visible;
                 crash.DialogResult = DialogResult.Cancel;
             }
         };
         timer.Start();
         crashHandler.EmplementCrash("ERR_TEST", "0x0f");
-        Assert.False(main.Visible);
+        Assert.True(hidden && main.Visible);
         Assert.Equal("0x0f", crash.crashInfoLabel.Text);
         Assert.Equal("Error Code Received: ERR_TEST", crash.errorReasonLabel.Text);
         Assert.Equal("boom", Assert.Throws<Exception>(() => crashHandler.ExceptionCrash("boom")).Message);

@@ -24,11 +24,18 @@ namespace passe
             createCrashForm.errorReasonLabel.Text = "Error Code Received: " + error;
             DialogResult result = createCrashForm.ShowDialog();
 
-            // Only OK exits the program; any other result returns with the other forms still
+            // Only OK exits the program; any other result shows again the forms that were
             // hidden.
             if (result == DialogResult.OK)
             {
                 Application.Exit();
+            }
+            else
+            {
+                foreach (Form openForm in Application.OpenForms)
+                {
+                    if (openForm != createCrashForm) openForm.Show();
+                }
             }
         }
     }
