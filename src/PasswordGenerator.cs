@@ -28,7 +28,7 @@ internal class PasswordGenerator
 
         if (beginWithLetter)
         {
-            Result += GetRandomCharacter(noSimilarChars ? RemoveSimilarChars(LowercaseChars + UppercaseChars) : LowercaseChars + UppercaseChars).ToString();
+            Result += GetRandomCharacter(noSimilarChars ? RemoveSimilarChars(LowercaseChars + UppercaseChars) : LowercaseChars + UppercaseChars);
         }
 
         if (noDupeChars)
@@ -56,7 +56,7 @@ internal class PasswordGenerator
         // A pick that makes a run (noSequentialChars) or a repeat (noDupeChars) is drawn again.
         while (Result.Length < length)
         {
-            string next = Result + GetRandomCharacter(AvailableChars).ToString();
+            string next = Result + GetRandomCharacter(AvailableChars);
             if ((!noSequentialChars || RemoveSequentialChars(next) == next) && (!noDupeChars || Result.IndexOf(next[Result.Length]) < 0))
             {
                 Result = next;
