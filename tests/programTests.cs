@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using passe;
 using Xunit;
 
-public class jobTests
+public class programTests
 {
     // a new accounts file for each test
     string accountsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
